@@ -33,18 +33,17 @@ namespace Runtime {
     }
 
     static void Set(String name, String text) {
-      TimerBlock r = *ResGlobalVars.__R;
       Object target = null;
       FieldInfo field = typeof(ResGlobalVars).GetField(name);
       if (name.StartsWith("_R.")) {
-        target = r;
+        target = *ResGlobalVars.__R;
         field = typeof(TimerBlock).GetField(name.Substring(3));
       }
       else if (field == null) {
         target = program;
         field = typeof(FillingLineProgram).GetField(name);
       }
-      if (field == null || field.FieldType.IsPointer) {
+      if (field == null) {
         Console.WriteLine("unknown name: " + name);
       }
       else if (field.FieldType == typeof(System.Int32) && System.Int32.TryParse(text, out System.Int32 time)) {
